@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Talrotro.OfficeTools.DataModel;
-using Talrotro.OfficeTools.DataModel.Schemas;
 using Talrotro.Util.Api.DataTypes;
-using Talrotro.Util.Core.Logging;
 using System.Drawing;
 using EntityType = talrotro.dataservices.tsapi.EntityType;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Talrotro.OfficeTools.Controls;
 using NLog;
-using Talrotro.OfficeTools.DataModel.Schemas.TSAPI.TSAPIEntityService;
 using Talrotro.Util;
 using Talrotro.OfficeTools.TSFieldsSearchTool;
 
@@ -473,14 +472,14 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 					{
 						// The delegate is passed as the state object. EndInvoke must be called on
 						// the same delegate instance that began the call.
-						tsapiDelegateForEntitiesListBeta.BeginInvoke(out entitiesListOut, out errorOut, firmIn, priceNum, entityTypeIn, timeoutInMillseconds, callback, tsapiDelegateForEntitiesListBeta);
+						tsapiDelegateForEntitiesListBeta.BeginInvoke(ref entitiesListOut, ref errorOut, firmIn, priceNum, entityTypeIn, timeoutInMillseconds, callback, tsapiDelegateForEntitiesListBeta);
 					}
 				}
 				else
 				{
 					if (null != tsapiDelegateForEntitiesListPrd)
 					{
-						tsapiDelegateForEntitiesListPrd.BeginInvoke(out entitiesListOut, out errorOut, firmIn, priceNum, entityTypeIn, timeoutInMillseconds, callback, tsapiDelegateForEntitiesListPrd);
+						tsapiDelegateForEntitiesListPrd.BeginInvoke(ref entitiesListOut, ref errorOut, firmIn, priceNum, entityTypeIn, timeoutInMillseconds, callback, tsapiDelegateForEntitiesListPrd);
 					}
 				}
 
@@ -523,14 +522,14 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 				{
 					if (null != tsapiDelegateForEntitiesListBeta)
 					{
-						bRet = tsapiDelegateForEntitiesListBeta.EndInvoke(out entitiesListOut, out errorOut, result);
+						bRet = tsapiDelegateForEntitiesListBeta.EndInvoke(ref entitiesListOut, ref errorOut, result);
 					}
 				}
 				else
 				{
 					if (null != tsapiDelegateForEntitiesListPrd)
 					{
-						bRet = tsapiDelegateForEntitiesListPrd.EndInvoke(out entitiesListOut, out errorOut, result);
+						bRet = tsapiDelegateForEntitiesListPrd.EndInvoke(ref entitiesListOut, ref errorOut, result);
 					}
 				}
 				// A false result is treated as "not found", whatever errorOut contains. The entity
@@ -577,14 +576,14 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 				{
 					if (null != tsapiDelegateForGetFirmListBeta)
 					{
-						tsapiDelegateForGetFirmListBeta.BeginInvoke(out firmsListOut, out errorOut, timeoutInMillseconds, callback, tsapiDelegateForGetFirmListBeta);
+						tsapiDelegateForGetFirmListBeta.BeginInvoke(ref firmsListOut, ref errorOut, timeoutInMillseconds, callback, tsapiDelegateForGetFirmListBeta);
 					}
 				}
 				else
 				{
 					if (null != tsapiDelegateForGetFirmListPrd)
 					{
-						tsapiDelegateForGetFirmListPrd.BeginInvoke(out firmsListOut, out errorOut, timeoutInMillseconds, callback, tsapiDelegateForGetFirmListPrd);	
+						tsapiDelegateForGetFirmListPrd.BeginInvoke(ref firmsListOut, ref errorOut, timeoutInMillseconds, callback, tsapiDelegateForGetFirmListPrd);	
 					}
 				}
 				//Disable Firm, BookType and BookList UI to allow only one data fetch
@@ -620,14 +619,14 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 				{
 					if (null != tsapiDelegateForGetFirmListBeta)
 					{
-						bRet = tsapiDelegateForGetFirmListBeta.EndInvoke(out firmsListOut, out errorOut, result);
+						bRet = tsapiDelegateForGetFirmListBeta.EndInvoke(ref firmsListOut, ref errorOut, result);
 					}
 				}
 				else
 				{
 					if (null != tsapiDelegateForGetFirmListPrd)
 					{
-						bRet = tsapiDelegateForGetFirmListPrd.EndInvoke(out firmsListOut, out errorOut, result);
+						bRet = tsapiDelegateForGetFirmListPrd.EndInvoke(ref firmsListOut, ref errorOut, result);
 					}
 				}
 				if (bRet)

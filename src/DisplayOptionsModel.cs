@@ -1,13 +1,10 @@
 using System;
 using System.Windows.Forms;
 using Talrotro.OfficeTools.DataModel;
-using Talrotro.OfficeTools.TSAPIWizard.Util;
 using Microsoft.Office.Interop.Excel;
 using talrotro.dataservices.tsapi;
 using Talrotro.Util.Api.DataTypes;
-using Talrotro.Util.Core.Logging;
 using System.IO;
-using Talrotro.OfficeTools.DataModel.Schemas;
 using Path = System.IO.Path;
 
 namespace Talrotro.OfficeTools.TSAPIWizard

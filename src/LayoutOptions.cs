@@ -6,7 +6,6 @@ using Talrotro.Util;
 using Talrotro.Util.Report;
 using Talrotro.OfficeTools.Controls;
 using Talrotro.OfficeTools.DataWizard;
-using Talrotro.OfficeTools.UIProcess;
 
 namespace Talrotro.OfficeTools.TSAPIWizard
 {

@@ -2,8 +2,6 @@ using System.Collections.Specialized;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 
-using Talrotro.OfficeTools.DataModel.Schemas;
-using Talrotro.OfficeTools.UIProcess;
 using Talrotro.OfficeTools.Function.Metadata;
 using NLog;
 using Talrotro.Excel.FormulaRendering;

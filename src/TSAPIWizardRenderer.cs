@@ -141,8 +141,10 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             return startNew;
         }
         /// <summary>
-        /// This and the mappers below take the option's ToString() text. Any value not listed maps
-        /// to an empty abbreviation, which still writes the key with no value (e.g. "SecRisk=").
+        /// This and the mappers below take the option's ToString() text. An option value has a name
+        /// in each spelling, and ToString() may give any of them, so each case lists them all. Any
+        /// value not listed maps to an empty abbreviation, which still writes the key with no value
+        /// (e.g. "SecRisk=").
         /// </summary>
         private String GetSecondRiskAbbreviation(String p) {
             String s = "";
@@ -192,9 +194,11 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         private String GetCashNumberContractAbbreviation(String p) {
             String s = "";
             switch (p) {
+                case "CASH": case "REPORT_VTYPE_CASH":
                 case "Cash":
                     s = "C";
                     break;
+                case "NUMBER_OF_CONTRACTS": case "REPORT_VTYPE_NOTIONAL":
                 case "NumberOfContracts":
                     s = "NC";
                     break;
@@ -207,9 +211,11 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         private String GetViewResultByAbbreviation(String p) {
             String s = "";
             switch (p) {
+                case "TRADER":
                 case "Trader":
                     s = "TR";
                     break;
+                case "SECURITY":
                 case "Security":
                     s = "SC";
                     break;
@@ -225,18 +231,23 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         private String GetSecNameAbbreviation(String p) {
             String s = "";
             switch (p) {
+                case "SHORT_NAME": case "SEC_FORMAT_SHORT_TAG":
                 case "ShortTickerCoupon":
                     s = "ST";
                     break;
+                case "LONG_NAME": case "SEC_FORMAT_LONG_NAME":
                 case "LongName":
                     s = "LN";
                     break;
+                case "IDENTIFIER": case "SEC_FORMAT_ID":
                 case "Identifier":
                     s = "ID";
                     break;
+                case "LONG_NAME_CPN_MTR": case "SEC_FORMAT_LOCAL":
                 case "LongCouponMaturityOrder":
                     s = "LC";
                     break;
+                case "LONG_NAME_CPN_MTR_SEPARATED": case "SEC_FORMAT_MOST_OFTEN":
                 case "LongNameCouponMaturityOrder":
                     s = "MO";
                     break;
@@ -252,24 +263,31 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         private String GetSecFilterAbbreviation(String p) {
             String s = "";
             switch (p) {
+                case "ALL": case "SEC_FILTER_ALL":
                 case "All":
                     s = "AL";
                     break;
+                case "FUTURE_CURRENT": case "SEC_FILTER_PUBLIC_SECURITIES":
                 case "Position":
                     s = "PS";
                     break;
+                case "FUTURE_INVENTORY": case "SEC_FILTER_PUBLIC_SECURITIES_MARKET":
                 case "Market":
                     s = "MK";
                     break;
+                case "FUTURE_MTD_COMBINED": case "SEC_FILTER_PUBLIC_SECURITIES_LEVEL_1":
                 case "MTDCombinedMVDIE":
                     s = "MC";
                     break;
+                case "FUTURE_MTD_INDIVIDUAL": case "SEC_FILTER_PUBLIC_SECURITIES_LEVEL_2":
                 case "MTDIndividualMVDIE":
                     s = "MI";
                     break;
+                case "FUTURE_YTD_COMBINED": case "SEC_FILTER_PUBLIC_SECURITIES_YELLOW_COMPOSITE":
                 case "YTDCombinedMVDIE":
                     s = "YC";
                     break;
+                case "FUTURE_YTD_INDIVIDUAL": case "SEC_FILTER_PUBLIC_SECURITIES_YELLOW_INDUSTRIAL":
                 case "YTDIndividualMVDIE":
                     s = "YI";
                     break;

@@ -4,7 +4,6 @@ using Microsoft.ApplicationBlocks.UIProcess;
 
 using Talrotro.OfficeTools.DataModel;
 using Talrotro.OfficeTools.DataWizard;
-using Talrotro.OfficeTools.UIProcess;
 using Talrotro.OfficeTools.TSAPIWizard;
 using Microsoft.Office.Interop.Excel;
 

@@ -16,6 +16,15 @@ namespace Talrotro.OfficeTools.TSAPIWizard.Rehydrator
         /// Constructor.
         /// </summary>
         /// <param name="message">message.</param>
+        public RehydrationException(string message)
+            : base(message)
+        {
+        }
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        /// <param name="message">message.</param>
         /// <param name="innerException">exception.</param>
         public RehydrationException(string message, Exception innerException)
             : base(message, innerException)

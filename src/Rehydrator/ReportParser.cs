@@ -215,7 +215,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard.Rehydrator
                                 case "MC":
                                     _tableInfoCollector.SecurityFilterValue = SecurityFilter.SEC_FILTER_PUBLIC_SECURITIES_LEVEL_1;
                                     break;
-                                case "ML":
+                                case "MI":
                                     _tableInfoCollector.SecurityFilterValue = SecurityFilter.SEC_FILTER_PUBLIC_SECURITIES_LEVEL_2;
                                     break;
                                 case "YC":

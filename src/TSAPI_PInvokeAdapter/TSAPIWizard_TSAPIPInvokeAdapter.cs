@@ -5,8 +5,6 @@ using Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 
 using Talrotro.OfficeTools.DataModel;
-using Talrotro.OfficeTools.DataModel.Schemas;
-using Talrotro.OfficeTools.UIProcess;
 using Talrotro.OfficeTools.Function.Metadata;
 using Talrotro.Util;
 
