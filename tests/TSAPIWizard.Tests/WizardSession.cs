@@ -26,7 +26,7 @@ namespace TSAPIWizard.Tests
     {
         private static readonly string[] Settings = { "TSAPI7_ENABLED", "TSAPI_V6_REHYDRATION", "TSAPI_SYSTEM", "TSAPI_DATA_DIR" };
 
-        public WizardSession(string cell = "Sheet1!C5", string[] workbook = null, params (string name, string value)[] settings)
+        public WizardSession(string cell = "Sheet1!C5", string[] workbook = null, Action<Excel.Application> beforeStart = null, params (string name, string value)[] settings)
         {
             foreach (var name in Settings)
                 Environment.SetEnvironmentVariable(name, null);
@@ -39,6 +39,7 @@ namespace TSAPIWizard.Tests
             var address = new ExcelAddress(cell);
             var sheet = Excel.ActiveWorkbook.Sheet(address.Sheet) ?? Excel.ActiveWorkbook.Add(address.Sheet);
             Excel.Select(sheet, address.ColumnNum, address.RowNum);
+            beforeStart?.Invoke(Excel);
             var cookie = new UserInterfaceHostCookie(RunningTableUtil.Register(Excel), new Dictionary<string, string>
             {
                 { UserInterfaceHostMessages.ReservedKeyExcelAddress, cell },
@@ -111,6 +112,22 @@ namespace TSAPIWizard.Tests
             foreach (ListViewItem item in Find<ListView>("_bookListView").Items)
                 item.Selected = names.Contains(item.Text);
             Click("_addBooksBtn");
+        }
+
+        /// <summary>Chooses entities of a type on the book page and goes to the field page.</summary>
+        public void PickBooks(string type, params string[] books)
+        {
+            ChooseEntityType(type);
+            AddEntities(books);
+            Click("_nextButton");
+        }
+
+        /// <summary>Adds fields on the field page, one at a time, and goes to the display page.</summary>
+        public void PickFields(params string[] mnemonics)
+        {
+            foreach (var mnemonic in mnemonics)
+                AddFields(mnemonic);
+            Click("_nextButton");
         }
 
         /// <summary>Types into the field search and adds the matching fields whose mnemonics are given.</summary>
