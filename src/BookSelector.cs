@@ -453,7 +453,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 		}
 
 		/// <summary>
-		/// Starts an asynchronous entity fetch. The out arguments of BeginInvoke are not filled in
+		/// Starts an asynchronous entity fetch. The ref arguments of BeginInvoke are not filled in
 		/// here; the results are read only through EndInvoke in EntitiesCallback.
 		/// </summary>
 		private void DoEntitiesListRequest(string firmIn, int priceNum, int entityTypeIn)
@@ -571,6 +571,8 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 			try
 			{
 				AsyncCallback callback = GetFirmCallback;
+				//Disable Firm, BookType and BookList UI to allow only one data fetch
+				EnabledFirmUI(false, Cursors.WaitCursor);
 
 				if (SystemType == "Beta")
 				{
@@ -586,8 +588,6 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 						tsapiDelegateForGetFirmListPrd.BeginInvoke(ref firmsListOut, ref errorOut, timeoutInMillseconds, callback, tsapiDelegateForGetFirmListPrd);	
 					}
 				}
-				//Disable Firm, BookType and BookList UI to allow only one data fetch
-				EnabledFirmUI(false, Cursors.WaitCursor);
 			}
 			catch (Exception ex)
 			{

@@ -1,6 +1,8 @@
 // Stand-in for the trading-system (TSAPI) service's native provider, Talrotro.Util.BofaddinImports. It
 // answers from the data folder (TsapiDataFolder: Production/ and Beta/, each with firms.txt and
-// entities.txt) for what is asked; a folder it can't read fails as the service being down would.
+// entities.txt) for what is asked; a folder it can't read fails as the service being down would. Like
+// the remote service it stands for, it answers no sooner than ResponseTime after a call: the wizard's
+// book page asks in its constructor and takes the answer once its window is up.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +21,8 @@ namespace Talrotro.Util
         };
 
         private static readonly Dictionary<string, string[]> cache = new Dictionary<string, string[]>();
+
+        private static readonly TimeSpan ResponseTime = TimeSpan.FromMilliseconds(500);
 
         public static bool GetFirmsListPrd(ref object firmsListOut, ref object errorTextOut, int timeoutInMillseconds)
         {
@@ -85,6 +89,7 @@ namespace Talrotro.Util
 
         private static string[] Read(string system, string file)
         {
+            System.Threading.Thread.Sleep(ResponseTime);
             var path = Path.Combine(TsapiDataFolder.Path, system, file);
             lock (cache)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -53,7 +52,7 @@ namespace TSAPIWizard.Tests
             Container.Dock = DockStyle.Fill;
             Window.Controls.Add(Container);
             Window.Show();
-            Pump(() => Text("_firmLabel") != "<Select Firm>" || !Find<ListView>("_bookListView").Items.Cast<ListViewItem>().Any(i => i.Text == "Loading Firm..."));
+            WaitForService();
         }
 
         public Excel.Application Excel { get; }
@@ -82,8 +81,16 @@ namespace TSAPIWizard.Tests
         {
             var button = Find<Button>(name);
             Assert.True(button.Enabled, name + " is disabled");
+            WaitForService();
             button.PerformClick();
-            Pump(() => true);
+            if (!Window.IsDisposed)
+                WaitForService();
+        }
+
+        /// <summary>Waits until the book page has the service's answers to its requests.</summary>
+        public void WaitForService()
+        {
+            Pump(() => !Items("_bookListView").Any(item => item.StartsWith("Loading")));
         }
 
         public bool Enabled(string name)
@@ -95,7 +102,7 @@ namespace TSAPIWizard.Tests
         public void ChooseEntityType(string type)
         {
             Find<ComboBox>("_bookTypeComboBox").SelectedItem = type;
-            Pump(() => !Items("_bookListView").Contains("Loading Entities..."));
+            WaitForService();
         }
 
         public string[] Items(string listName)
@@ -171,24 +178,16 @@ namespace TSAPIWizard.Tests
         public static void Raise(Control control, string onEvent)
         {
             control.GetType().GetMethod(onEvent, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(EventArgs) }, null).Invoke(control, new object[] { EventArgs.Empty });
-            Pump(() => true);
-        }
-
-        /// <summary>A data folder of the service with these firm and entity lines on Production.</summary>
-        public static string DataFolder(string[] firms, string[] entities)
-        {
-            var folder = Path.Combine(Path.GetTempPath(), "tsapi-test-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(folder, "Production"));
-            File.WriteAllLines(Path.Combine(folder, "Production", "firms.txt"), firms);
-            File.WriteAllLines(Path.Combine(folder, "Production", "entities.txt"), entities);
-            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(BofaddinImports).Assembly.Location), "tsapi-data", "fields.txt"), Path.Combine(folder, "fields.txt"));
-            return folder;
+            Application.DoEvents();
         }
 
         public void Dispose()
         {
             if (!Window.IsDisposed)
+            {
+                WaitForService();
                 Window.Close();
+            }
             Window.Dispose();
             foreach (var name in Settings)
                 Environment.SetEnvironmentVariable(name, null);
