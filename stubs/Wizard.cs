@@ -24,8 +24,7 @@ namespace Talrotro.OfficeTools.Wizard
     /// <summary>The wizard's container: one control per view, made once, and the button bar.</summary>
     public abstract class UipPage : UserControl, IContainerView
     {
-        private readonly Dictionary<string, IUipControl> pages = new Dictionary<string, IUipControl>();
-        private readonly Dictionary<string, Control> controls = new Dictionary<string, Control>();
+        private readonly Dictionary<string, (IUipControl page, Control control)> views = new Dictionary<string, (IUipControl, Control)>();
         private readonly Label caption = new Label { Name = "_captionLabel", Dock = DockStyle.Top, Height = 24, Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold), TextAlign = ContentAlignment.MiddleLeft };
         private readonly Panel content = new Panel { Name = "_contentPanel", Dock = DockStyle.Fill };
         private readonly Panel buttonBar = new Panel { Name = "_buttonBar", Dock = DockStyle.Bottom, Height = 40, BackgroundImageLayout = ImageLayout.Stretch };
@@ -75,17 +74,17 @@ namespace Talrotro.OfficeTools.Wizard
         {
             this.controller = controller;
             current?.Deactivate();
-            if (!pages.TryGetValue(view, out var page))
+            if (!views.TryGetValue(view, out var shown))
             {
-                page = CreateUipContoller(view);
-                var control = page.CreateControl();
-                control.Dock = DockStyle.Fill;
-                content.Controls.Add(control);
-                pages.Add(view, page);
-                controls.Add(view, control);
+                var created = CreateUipContoller(view);
+                shown = (created, created.CreateControl());
+                shown.control.Dock = DockStyle.Fill;
+                content.Controls.Add(shown.control);
+                views.Add(view, shown);
             }
-            foreach (var pair in controls)
-                pair.Value.Visible = pair.Key == view;
+            foreach (var pair in views)
+                pair.Value.control.Visible = pair.Key == view;
+            var page = shown.page;
             current = page;
             lastPage = pageNumber == pageCount;
             back.Enabled = controller.Navigator.CanNavigate("back");

@@ -26,19 +26,9 @@ namespace ExcelHost
                 return 2;
             }
             var app = LoadWorkbook(File.ReadAllLines(args[0]));
-            var cell = new ExcelAddress(args.Length > 1 ? args[1] : "A1");
-            var sheet = cell.Sheet == null ? app.ActiveWorkbook.Worksheets[0] : app.ActiveWorkbook.Sheet(cell.Sheet) ?? app.ActiveWorkbook.Add(cell.Sheet);
-            app.Select(sheet, cell.ColumnNum, cell.RowNum);
-
-            var cookie = new UserInterfaceHostCookie(RunningTableUtil.Register(app), new Dictionary<string, string>
-            {
-                { UserInterfaceHostMessages.ReservedKeyExcelAddress, new ExcelAddress(null, sheet.Name, cell.Column, cell.Row, "", "").ToString() },
-                { UserInterfaceHostMessages.ReservedKeyOfficeApplicationVersion, "16.0" },
-                { UserInterfaceHostMessages.ReservedKeyURLPath, "" },
-            });
             Application.EnableVisualStyles();
+            var launcher = StartWizard(app, args.Length > 1 ? args[1] : "A1");
             // As TSAPIWizardMainWindow does in WPF: the launcher's container goes into the pane's window.
-            var launcher = new TSAPIWizardLauncher(cookie);
             var navigator = launcher.Navigator;
             var container = navigator.ViewManager.GetContainer(navigator.CurrentState.TaskId);
             container.Dock = DockStyle.Fill;
@@ -50,6 +40,24 @@ namespace ExcelHost
                 foreach (var used in worksheet.UsedCells)
                     Console.WriteLine(new ExcelAddress(null, worksheet.Name, ExcelAddress.ColumnName(used.Column), used.Row.ToString(), "", "") + "\t" + used.Formula);
             return 0;
+        }
+
+        /// <summary>
+        /// Selects the cell (the first sheet's when it names none) and starts the wizard on it with a
+        /// cookie as Excel's task pane hands it: the activation parameters and the instance's cookie.
+        /// </summary>
+        public static TSAPIWizardLauncher StartWizard(Excel.Application app, string cellText)
+        {
+            var cell = new ExcelAddress(cellText);
+            var sheet = cell.Sheet == null ? app.ActiveWorkbook.Worksheets[0] : app.ActiveWorkbook.Sheet(cell.Sheet) ?? app.ActiveWorkbook.Add(cell.Sheet);
+            app.Select(sheet, cell.ColumnNum, cell.RowNum);
+            var cookie = new UserInterfaceHostCookie(RunningTableUtil.Register(app), new Dictionary<string, string>
+            {
+                { UserInterfaceHostMessages.ReservedKeyExcelAddress, new ExcelAddress(null, sheet.Name, cell.Column, cell.Row, "", "").ToString() },
+                { UserInterfaceHostMessages.ReservedKeyOfficeApplicationVersion, "16.0" },
+                { UserInterfaceHostMessages.ReservedKeyURLPath, "" },
+            });
+            return new TSAPIWizardLauncher(cookie);
         }
 
         /// <summary>A workbook with the cells of the lines; a sheet is added where a line first names it.</summary>

@@ -2,7 +2,6 @@
 // Excel instance of a task and read and set its cells, regions and calculation mode, working on the
 // Excel stand-in as Excel would. Written from the wizard's calls.
 using System;
-
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -23,14 +22,15 @@ namespace Talrotro.Util
         {
             var cell = new ExcelAddress(address, false);
             var sheet = ExcelCells.SheetOf(app, cell);
+            var used = sheet.UsedCells.ToList();
             int left = cell.ColumnNum, top = cell.RowNum, right = left, bottom = top;
             for (bool grown = true; grown;)
             {
                 grown = false;
-                if (top > 1 && AnyFilled(sheet, left - 1, top - 1, right + 1, top - 1)) { top--; grown = true; }
-                if (AnyFilled(sheet, left - 1, bottom + 1, right + 1, bottom + 1)) { bottom++; grown = true; }
-                if (left > 1 && AnyFilled(sheet, left - 1, top - 1, left - 1, bottom + 1)) { left--; grown = true; }
-                if (AnyFilled(sheet, right + 1, top - 1, right + 1, bottom + 1)) { right++; grown = true; }
+                if (top > 1 && AnyFilled(used, left - 1, top - 1, right + 1, top - 1)) { top--; grown = true; }
+                if (AnyFilled(used, left - 1, bottom + 1, right + 1, bottom + 1)) { bottom++; grown = true; }
+                if (left > 1 && AnyFilled(used, left - 1, top - 1, left - 1, bottom + 1)) { left--; grown = true; }
+                if (AnyFilled(used, right + 1, top - 1, right + 1, bottom + 1)) { right++; grown = true; }
             }
             return new ExcelAddress(cell.Book, sheet.Name, ExcelAddress.ColumnName(left), top.ToString(), ExcelAddress.ColumnName(right), bottom.ToString()).ToString();
         }
@@ -42,9 +42,9 @@ namespace Talrotro.Util
             return sheet.UsedCells.Select(c => c.Column).DefaultIfEmpty(1).Max();
         }
 
-        private static bool AnyFilled(Worksheet sheet, int left, int top, int right, int bottom)
+        private static bool AnyFilled(List<Range> used, int left, int top, int right, int bottom)
         {
-            return sheet.UsedCells.Any(c => c.Column >= left && c.Column <= right && c.Row >= top && c.Row <= bottom);
+            return used.Any(c => c.Column >= left && c.Column <= right && c.Row >= top && c.Row <= bottom);
         }
     }
 

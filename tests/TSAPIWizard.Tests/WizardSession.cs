@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using Talrotro.OfficeTools.TSAPIWizard;
 using Talrotro.OfficeTools.TSFieldsSearchTool;
 using Talrotro.Util;
-using Talrotro.Util.Excel;
-using Talrotro.Util.ServiceAdapters;
 using Xunit;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -35,17 +33,8 @@ namespace TSAPIWizard.Tests
             BofaddinImports.ResetTSAPIProviders();
 
             Excel = ExcelHost.Program.LoadWorkbook(workbook ?? new string[0]);
-            var address = new ExcelAddress(cell);
-            var sheet = Excel.ActiveWorkbook.Sheet(address.Sheet) ?? Excel.ActiveWorkbook.Add(address.Sheet);
-            Excel.Select(sheet, address.ColumnNum, address.RowNum);
             beforeStart?.Invoke(Excel);
-            var cookie = new UserInterfaceHostCookie(RunningTableUtil.Register(Excel), new Dictionary<string, string>
-            {
-                { UserInterfaceHostMessages.ReservedKeyExcelAddress, cell },
-                { UserInterfaceHostMessages.ReservedKeyOfficeApplicationVersion, "16.0" },
-                { UserInterfaceHostMessages.ReservedKeyURLPath, "" },
-            });
-            Launcher = new TSAPIWizardLauncher(cookie);
+            Launcher = ExcelHost.Program.StartWizard(Excel, cell);
             Controller = (TSAPIWizardUipController)Launcher.Navigator.Controller;
             Container = Launcher.Navigator.ViewManager.GetContainer(Controller.State.TaskId);
             Window = new Form { ClientSize = Container.Size };
