@@ -184,7 +184,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                         if (_model.Books.Books.Length == 0)
                             ResetSelectedBook(true);
                         else
-                            ResetSelectedBooks(false);
+                            ResetSelectedBook(false);
                     }
                     break;
                 case "FirmwideMacro":
@@ -199,7 +199,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                         if (_model.Books.Books.Length == 0)
                             ResetSelectedBook(true);
                         else
-                            ResetSelectedBooks(false);
+                            ResetSelectedBook(false);
                     }
                     break;
                 case "UserDefinedMacro":
@@ -214,7 +214,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                         if (_model.Books.Books.Length == 0)
                             ResetSelectedBook(true);
                         else
-                            ResetSelectedBooks(false);
+                            ResetSelectedBook(false);
                     }
                     
                     break;
@@ -230,7 +230,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                         if (_model.Books.Books.Length == 0)
                             ResetSelectedBook(true);
                         else
-                            ResetSelectedBooks(false);
+                            ResetSelectedBook(false);
                     }
                     break;
                 case "Account":
@@ -245,7 +245,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                         if (_model.Books.Books.Length == 0)
                             ResetSelectedBook(true);
                         else
-                            ResetSelectedBooks(false);
+                            ResetSelectedBook(false);
                     }
                     break;
                 case "PrimeBroker":
@@ -260,7 +260,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                         if (_model.Books.Books.Length == 0)
                             ResetSelectedBook(true);
                         else
-                            ResetSelectedBooks(false);
+                            ResetSelectedBook(false);
                     }
                     break;
                 case "Strategy":
@@ -275,7 +275,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                         if (_model.Books.Books.Length == 0)
                             ResetSelectedBook(true);
                         else
-                            ResetSelectedBooks(false);
+                            ResetSelectedBook(false);
                     }
                     break;
                 case "Trader":
@@ -306,17 +306,16 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         }
 
         /// <summary>
-        /// Shows the multi-book list and empties it; the model's books are removed only when
-        /// clearModel is true, so the list view and the model can disagree until the list is
-        /// refilled.
+        /// Shows the multi-book list; the list and the model's books are emptied only when
+        /// clearModel is true, so the chosen books stay in view otherwise.
         /// </summary>
         void ResetSelectedBooks(bool clearModel)
         {
             _selectedBooks.Show();
             _selectedBook.Hide();
-            _selectedBooks.ClearSelectedBooksListView(true);
             if (clearModel)
             {
+                _selectedBooks.ClearSelectedBooksListView(true);
                 _model.Books.Clear();
             }
         }
@@ -325,9 +324,9 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         {
             _selectedBooks.Hide();
             _selectedBook.Show();
-            _selectedBook.ClearSelectedBookLabel();
             if (clearModel)
             {
+                _selectedBook.ClearSelectedBookLabel();
                 _model.Books.Clear();
             }
         }

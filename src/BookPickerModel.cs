@@ -53,12 +53,9 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             _bookList = new BookList();
         }
 
-        /// <summary>
-        /// This constructor leaves _bookList null, so Books, Empty and any call on the book list
-        /// fail until Books is assigned.
-        /// </summary>
         public BookPickerModel(TradingSystemConfigurationModel tradingSystemModel)
         {
+            _bookList = new BookList();
             _tradingSystemModel = tradingSystemModel;
             _bookType = BbgTSApi.EntityType.TRADER;
         }

@@ -506,7 +506,14 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 			if (InvokeRequired)
 			{
 				TsapiServiceCallbackDelegate callback = EntitiesCallback;
-				this.Invoke(callback, new object[] { result });
+				try
+				{
+					this.Invoke(callback, new object[] { result });
+				}
+				catch (InvalidOperationException)
+				{
+					// The page was closed before the answer came, so there is nothing to fill.
+				}
 				return;
 			}
 
@@ -604,7 +611,14 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 			if (InvokeRequired)
 			{
 				TsapiServiceCallbackDelegate callback = GetFirmCallback;
-				this.Invoke(callback, new object[] { result });
+				try
+				{
+					this.Invoke(callback, new object[] { result });
+				}
+				catch (InvalidOperationException)
+				{
+					// The page was closed before the answer came, so there is nothing to fill.
+				}
 				return;
 			}
 
@@ -746,6 +760,8 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 					if (retStr.Length > 1)
 					{
 						_changeFirmBtn.Show();
+						if (firmPicker != null)
+							firmPicker.Dispose();
 						firmPicker = new FirmPickerForm(retStr);
 						firmPicker.FirmDoubleClickEvent += FirmDoubleClickEventHandler;
 					}

@@ -100,11 +100,12 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             var rehydrated = false;
 
             var excelVersion = "11.0"; // Defaulted to Version 11.0 for backward compatiblity
-            // If no version parameter is present, the code falls back to 11.0 so the max-range
-            // calculator still gets a value.
+            // If no version parameter is present, or it is empty, the code falls back to 11.0 so
+            // the max-range calculator still gets a value.
             try
             {
-                excelVersion = GetParameter(5);
+                if (!string.IsNullOrEmpty(GetParameter(5)))
+                    excelVersion = GetParameter(5);
             }
             catch (IndexOutOfRangeException)
             {

@@ -61,12 +61,9 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         /// <returns>A new message renderer.</returns>
         public TSAPIWizardRenderer CreateTSAPIWizardRenderer()
         {
-            // These casts assume DelayedModelInitialize has already run through one of the
-            // property getters below; on a fresh state both entries are still null.
+            DelayedModelInitialize();
             BookPickerModel bookPickerModel = (BookPickerModel)State["BookPickerModel"];
             FieldPickerModel fieldPickerModel = (FieldPickerModel)State["FieldPickerModel"];
-            // The Selected* getters called here each trigger DelayedModelInitialize, but the two
-            // casts above run before them.
             return new TSAPIWizardRenderer(LayoutOptionsModel, DisplayOptionsModel, SelectedTsType, SelectedFirm, SelectedBookType, bookPickerModel.Books, fieldPickerModel.Fields);
         }
 
@@ -534,10 +531,9 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         /// </summary>
         public LayoutOptionsModel LayoutOptionsModel
         {
-            // Unlike the other model getters, this one does not call DelayedModelInitialize, so
-            // BookPickerModel must already exist before it is read.
             get
             {
+                DelayedModelInitialize();
                 var model = (LayoutOptionsModel)State["LayoutOptionsModel"];
                 if (model == null)
                 {

@@ -84,9 +84,9 @@ namespace Talrotro.OfficeTools.TSAPIWizard.Rehydrator
         /// <returns></returns>
         protected bool ParseBTSMFormula(string cellValue)
         {
-            // Minimum number of split entries a BTSM formula must have; shorter formulas are
-            // rejected.
-            int btsmParams = 7;
+            // Minimum number of split entries a BTSM formula must have (entry 7 holds the fields);
+            // shorter formulas are rejected.
+            int btsmParams = 8;
             // Removes the "&" joins between string literals, so text concatenated in the formula
             // splits as one piece.
             cellValue = cellValue.Replace("\"&\"", "");

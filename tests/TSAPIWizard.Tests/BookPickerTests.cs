@@ -21,6 +21,13 @@ namespace TSAPIWizard.Tests
                 Assert.Equal("Harbor Capital", wizard.Controller.SelectedFirm);
                 Assert.Equal("Trader", wizard.Controller.SelectedBookType);
                 Assert.True(wizard.Enabled("_nextButton"));
+
+                // The same type chosen again keeps the chosen entities, in view and in the model.
+                wizard.ChooseEntityType("<Select Entity Type>");
+                wizard.ChooseEntityType("Trader/Account");
+                Assert.Equal(new[] { "HC_FX", "HC_RATES" }, wizard.Controller.BookPickerModel.Books.Books);
+                Assert.Equal(new[] { "HC_FX", "HC_RATES" }, wizard.Items("_selectedBooksView"));
+                Assert.True(wizard.Enabled("_nextButton"));
             }
         }
     
@@ -59,6 +66,13 @@ namespace TSAPIWizard.Tests
                 Assert.Equal(new[] { "HC_FIXED_INCOME" }, wizard.Controller.BookPickerModel.Books.Books);
                 Assert.Equal("Department", wizard.Controller.SelectedBookType);
                 Assert.Equal("&Replace", wizard.Text("_addBooksBtn"));
+
+                wizard.ChooseEntityType("<Select Entity Type>");
+                wizard.ChooseEntityType("Department");
+                Assert.Equal(new[] { "HC_FIXED_INCOME" }, wizard.Controller.BookPickerModel.Books.Books);
+                Assert.True(wizard.Find<System.Windows.Forms.Label>("_selectedBooklbl1").Visible);
+                Assert.Equal("HC_FIXED_INCOME", wizard.Text("_selectedBooklbl1"));
+                Assert.False(wizard.Find<System.Windows.Forms.ListView>("_selectedBooksView").Visible);
             }
         }
 

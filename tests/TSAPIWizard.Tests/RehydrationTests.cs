@@ -43,14 +43,15 @@ namespace TSAPIWizard.Tests
             }
         }
 
-        /// <summary>An empty cell, both settings off, or a formula with too few arguments: the wizard starts empty, and Excel's calculation mode is put back.</summary>
+        /// <summary>An empty cell, both settings off, or a formula with too few arguments (without the fields, or with them empty): the wizard starts empty, and Excel's calculation mode is put back.</summary>
         [Theory]
         [InlineData("Sheet1!C9", "1")]
         [InlineData("Sheet1!B2", null)]
         [InlineData("Sheet1!B4", "1")]
+        [InlineData("Sheet1!B6", "1")]
         public void WithoutAFormulaThatParsesTheWizardStartsEmpty(string cell, string rehydration)
         {
-            var workbook = new[] { "Sheet1!B2\t" + string.Format(Written, "Harbor Capital"), "Sheet1!B4\t=BTSM(\"Harbor Capital\",\"HC_RATES\",\"Trader\")" };
+            var workbook = new[] { "Sheet1!B2\t" + string.Format(Written, "Harbor Capital"), "Sheet1!B4\t=BTSM(\"Harbor Capital\",\"HC_RATES\",\"Trader\")", "Sheet1!B6\t=BTSM(\"Harbor Capital\",\"HC_RATES\",\"Trader\",)" };
             using (var wizard = new WizardSession(cell, workbook, app => app.Calculation = Excel.XlCalculation.xlCalculationSemiautomatic, ("TSAPI_V6_REHYDRATION", rehydration)))
             {
                 Assert.EndsWith("Page 1 of 4 : Book Selector", wizard.Text("_captionLabel"));

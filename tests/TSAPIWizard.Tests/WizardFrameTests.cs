@@ -32,6 +32,14 @@ namespace TSAPIWizard.Tests
                 Assert.Equal("", wizard.Formula("Sheet1", "C5"));
                 Assert.Single(wizard.Excel.ActiveWorkbook.Worksheets);
             }
+            // Cancel while the entities are loading: their answer comes to a closed page.
+            using (var wizard = new WizardSession())
+            {
+                wizard.Find<System.Windows.Forms.ComboBox>("_bookTypeComboBox").SelectedItem = "Trader/Account";
+                wizard.Find<System.Windows.Forms.Button>("_cancelButton").PerformClick();
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal(WizardStates.Cancelled, wizard.Controller.WizardState);
+            }
         }
     }
 }
