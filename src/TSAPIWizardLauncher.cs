@@ -104,8 +104,9 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             // the max-range calculator still gets a value.
             try
             {
-                if (!string.IsNullOrEmpty(GetParameter(5)))
-                    excelVersion = GetParameter(5);
+                var versionParameter = GetParameter(5);
+                if (!string.IsNullOrEmpty(versionParameter))
+                    excelVersion = versionParameter;
             }
             catch (IndexOutOfRangeException)
             {
