@@ -14,13 +14,13 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         List<string> entityTypes;
         bool selected;
 
-        public Firm(string fn, string pn,string tt, List<string> et, bool s = false)
+        public Firm(string firmName, string priceNumber, string tsType, List<string> entityTypes, bool selected = false)
         {
-            firmName = fn;
-            priceNumber = pn;
-            tsType = tt;
-            entityTypes = et;
-            selected = s;
+            this.firmName = firmName;
+            this.priceNumber = priceNumber;
+            this.tsType = tsType;
+            this.entityTypes = entityTypes;
+            this.selected = selected;
         }
 
         public string FirmName { get { return firmName; } }
