@@ -382,11 +382,11 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         /// <summary>
         /// The single-book case: the model always ends up holding exactly this one book.
         /// </summary>
-        void ReplaceSelectedBookFromBookSelector(String selectedBooks)
+        void ReplaceSelectedBookFromBookSelector(String selectedBook)
         {
             _model.Books.Clear();
-            _selectedBook.ReplaceSelectedBookLabel(selectedBooks.ToString());
-            _model.Books.Add(selectedBooks);
+            _selectedBook.ReplaceSelectedBookLabel(selectedBook.ToString());
+            _model.Books.Add(selectedBook);
             _selectedBooks.Hide();
             _selectedBook.Show();
         }

@@ -19,7 +19,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 	public class BookSelector: UserControl
 	{
 		//add books button...
-		public delegate void AddSelectedBooksHandler(string[] securities);
+		public delegate void AddSelectedBooksHandler(string[] books);
 		public event AddSelectedBooksHandler AddSelectedBooks;
 
 		//account combo box...
@@ -27,11 +27,11 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 		public event AddSelectedFirmHandler AddSelectedFirm;
 
 		//type combo box
-		public delegate void AddSelectedTsTypeHandler(string firm);
+		public delegate void AddSelectedTsTypeHandler(string tsType);
 		public event AddSelectedTsTypeHandler AddSelectedTsType;
 
 		//type combo box --2nd combo box
-		public delegate void AddSelectedBookTypeHandler(string firm);
+		public delegate void AddSelectedBookTypeHandler(string bookType);
 		public event AddSelectedBookTypeHandler AddSelectedBookType;
 
 		//replace selected book
@@ -172,25 +172,25 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 			{
 				int idx = 0;
 
-				bool DoesTraderExist = false;
+				bool itemFound = false;
 
 				foreach (String item in _bookTypeComboBox.Items)
 				{
 					if (item == value)
 					{
-						DoesTraderExist = true;
+						itemFound = true;
 						break;
 					}
 					else if (item == "Trader/Account" && value == "Trader")
 					{
-						DoesTraderExist = true;
+						itemFound = true;
 						break;
 					}
 
 					idx++;
 				}
 
-				if (DoesTraderExist)
+				if (itemFound)
 				{
 					_bookTypeComboBox.SelectedIndex = idx;
 				}
@@ -698,21 +698,21 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 					// "123|Acme|Trader,Group|Equity" gives price number "123", firm name "Acme",
 					// the types [placeholder, Trader, Group] and TS type "Equity".
 					string[] values = (string[])firmsListOut;
-					char[] delemiters = { '|' };
-					char[] delemiters1 = { ',' };
+					char[] fieldDelimiters = { '|' };
+					char[] typeDelimiters = { ',' };
 					// The shared map is rebuilt from scratch. Add throws on a key that is already
 					// there, so two records with the same "priceNumber: firmName" would stop the
 					// load.
 					TSAPIConfigurator.PriceNumToTSType.Clear();
 					foreach (string s in values)
 					{
-						string[] items = s.Split(delemiters);
+						string[] items = s.Split(fieldDelimiters);
 						string priceNumber = items[0];
 						string firmName = items[1];
 
 						List<string> entityTypes = new List<string>();
 						entityTypes.Add(_tsapi6DefaultEntityTypes[0]);
-						string[] types = items[2].Split(delemiters1);
+						string[] types = items[2].Split(typeDelimiters);
 						foreach (string type in types)
 						{
 							entityTypes.Add(type);
@@ -789,24 +789,20 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 			}
 		}
 
-		/// <summary>
-		/// bLoading set to true enables the controls; false disables them. The name does not match
-		/// what the flag does.
-		/// </summary>
-		private void EnabledFirmUI(bool bLoading, Cursor cursorType)
+		private void EnabledFirmUI(bool enabled, Cursor cursorType)
 		{
-			_addBooksBtn.Enabled = bLoading;
-			_changeFirmBtn.Enabled = bLoading;
-			_bookTypeComboBox.Enabled = bLoading;
-			_bookListView.Enabled = bLoading;
+			_addBooksBtn.Enabled = enabled;
+			_changeFirmBtn.Enabled = enabled;
+			_bookTypeComboBox.Enabled = enabled;
+			_bookListView.Enabled = enabled;
 
 			this.Cursor = cursorType;
 		}
 
-		private void EnabledEntityUI(bool bLoading, Cursor cursorType)
+		private void EnabledEntityUI(bool enabled, Cursor cursorType)
 		{
-			_addBooksBtn.Enabled = bLoading;
-			_bookListView.Enabled = bLoading;
+			_addBooksBtn.Enabled = enabled;
+			_bookListView.Enabled = enabled;
 
 			this.Cursor = cursorType;
 		}
