@@ -116,7 +116,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 		{
 			if (TSAPIPInvokeAdapterInstance != null)
 			{
-				TSAPIPInvokeAdapterInstance.DotNeT_ResetTSAPIProviders();
+				TSAPIPInvokeAdapterInstance.DotNet_ResetTSAPIProviders();
 			}
 		}
 

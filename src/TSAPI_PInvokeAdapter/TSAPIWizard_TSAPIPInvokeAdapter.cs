@@ -121,7 +121,7 @@ namespace TSAPI_PInvokeAdapter
         /// <summary>
         /// No return value; success is only signalled by the absence of an exception.
         /// </summary>
-        public void DotNeT_ResetTSAPIProviders()
+        public void DotNet_ResetTSAPIProviders()
         {
             try
             {
