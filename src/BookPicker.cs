@@ -155,8 +155,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             switch (selectedBookType)
             {
                 case "Trader/Account":
-                    // Casting both sides to int compares the enum values by number.
-                    if ((int)_model.SelectedBookType != (int)EntityType.TRADER)
+                    if (_model.SelectedBookType != EntityType.TRADER)
                     {
                         ResetSelectedBooks(true);
                         _model.SelectedBookType = EntityType.TRADER;
@@ -173,7 +172,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                     }
                     break;
                 case "Department":
-                    if ((int)_model.SelectedBookType != (int)EntityType.DEPARTMENT)
+                    if (_model.SelectedBookType != EntityType.DEPARTMENT)
                     {
                         ResetSelectedBooks(true);
                         _model.SelectedBookType = EntityType.DEPARTMENT;
@@ -188,7 +187,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                     }
                     break;
                 case "FirmwideMacro":
-                    if ((int)_model.SelectedBookType != (int)EntityType.FIRMWIDE_MACRO)
+                    if (_model.SelectedBookType != EntityType.FIRMWIDE_MACRO)
                     {
                         ResetSelectedBooks(true);
                         _model.SelectedBookType = EntityType.FIRMWIDE_MACRO;
@@ -203,7 +202,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                     }
                     break;
                 case "UserDefinedMacro":
-                    if ((int)_model.SelectedBookType != (int)EntityType.USER_DEFINED_MACRO)
+                    if (_model.SelectedBookType != EntityType.USER_DEFINED_MACRO)
                     {
                         ResetSelectedBooks(true);
                         _model.SelectedBookType = EntityType.USER_DEFINED_MACRO;
@@ -219,7 +218,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                     
                     break;
                 case "Group":
-                    if ((int)_model.SelectedBookType != (int)EntityType.GROUP)
+                    if (_model.SelectedBookType != EntityType.GROUP)
                     {
                         ResetSelectedBooks(true);
                         _model.SelectedBookType = EntityType.GROUP;
@@ -234,7 +233,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                     }
                     break;
                 case "Account":
-                    if ((int)_model.SelectedBookType != (int)EntityType.ACCOUNT)
+                    if (_model.SelectedBookType != EntityType.ACCOUNT)
                     {
                         ResetSelectedBooks(true);
                         _model.SelectedBookType = EntityType.ACCOUNT;
@@ -249,7 +248,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                     }
                     break;
                 case "PrimeBroker":
-                    if ((int)_model.SelectedBookType != (int)EntityType.PRIME_BROKER)
+                    if (_model.SelectedBookType != EntityType.PRIME_BROKER)
                     {
                         ResetSelectedBooks(true);
                         _model.SelectedBookType = EntityType.PRIME_BROKER;
@@ -264,7 +263,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                     }
                     break;
                 case "Strategy":
-                    if ((int)_model.SelectedBookType != (int)EntityType.STRATEGY)
+                    if (_model.SelectedBookType != EntityType.STRATEGY)
                     {
                         ResetSelectedBooks(true);
                         _model.SelectedBookType = EntityType.STRATEGY;
@@ -279,7 +278,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                     }
                     break;
                 case "Trader":
-                    if ((int)_model.SelectedBookType != (int)EntityType.TRADER)
+                    if (_model.SelectedBookType != EntityType.TRADER)
                     {
                         ResetSelectedBooks(true);
                         _model.SelectedBookType = EntityType.TRADER;
@@ -355,14 +354,14 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             ListViewItem newItem = null;
             for (int j = 0; j < selectedBooks.Length; j++)
             {
-                if (!_model.Books.Contains(selectedBooks[j].ToString()))
+                if (!_model.Books.Contains(selectedBooks[j]))
                 {
                     if (_model.Books.Count() < MaxBookAllowed)
                     {
-                        newItem = new ListViewItem(selectedBooks[j].ToString());
+                        newItem = new ListViewItem(selectedBooks[j]);
                         if (newItem != null)
                         {
-                            newItem.Name = selectedBooks[j].ToString();
+                            newItem.Name = selectedBooks[j];
                             _model.Books.Add(newItem.Name);
                             _selectedBooks.PopulateSelectedBooksListView(newItem);
                         }
@@ -385,7 +384,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         void ReplaceSelectedBookFromBookSelector(String selectedBook)
         {
             _model.Books.Clear();
-            _selectedBook.ReplaceSelectedBookLabel(selectedBook.ToString());
+            _selectedBook.ReplaceSelectedBookLabel(selectedBook);
             _model.Books.Add(selectedBook);
             _selectedBooks.Hide();
             _selectedBook.Show();

@@ -923,7 +923,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 		{
 			List<string> addedBooks = new List<string>();
 			foreach (ListViewItem listItem in selection)
-				addedBooks.Add(listItem.Text.ToString());
+				addedBooks.Add(listItem.Text);
 
 			if (AddSelectedBooks != null)
 				AddSelectedBooks(addedBooks.ToArray());

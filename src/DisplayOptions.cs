@@ -451,7 +451,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 
             public string DataValueProp
             {
-                get { return this.DataValue.ToString(); }
+                get { return this.DataValue; }
             }
 
             public string DisplayProp

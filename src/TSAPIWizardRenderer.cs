@@ -124,7 +124,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                 {
                     // In new-sheet mode the book's text becomes the sheet name. Every book reuses
                     // the same A1 address, so each formula must land on its own sheet.
-                    reportRenderer.GotoNewSheet(_selectedBooksList.Books[indexBook].ToString(), false);
+                    reportRenderer.GotoNewSheet(_selectedBooksList.Books[indexBook], false);
                 }
                 reportRenderer.OnReportLayout(topLeftAddress,
                     new ReportLayoutAdaptor(cellOffsets.ToArray(), reportData.ToArray()));
