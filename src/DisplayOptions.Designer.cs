@@ -14,12 +14,12 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         private System.Windows.Forms.Label _securityFilterLbl;
         private System.Windows.Forms.ComboBox _secFilterComboBox;
         private System.Windows.Forms.RadioButton _displayBySecurityRadioBtn;
-        private System.Windows.Forms.RadioButton _displayByTraderRadiobBtn;
+        private System.Windows.Forms.RadioButton _displayByTraderRadioBtn;
         private System.Windows.Forms.Label _displayResultsByLbl;
         private System.Windows.Forms.CheckBox _secondRiskCheckbox;
         private System.Windows.Forms.Panel _displayByPanel;
         private System.Windows.Forms.Panel _showPositionByPanel;
-        private Talrotro.OfficeTools.Controls.SectionPanel CurncyUGB;
+        private Talrotro.OfficeTools.Controls.SectionPanel _currencyPanel;
         private System.Windows.Forms.ComboBox _currencyComboEditor;
         private System.Windows.Forms.CheckBox _includeCashPositionCheckBox;
 
@@ -34,7 +34,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 
         private void InitializeComponent()
         {
-            this.CurncyUGB = new Talrotro.OfficeTools.Controls.SectionPanel();
+            this._currencyPanel = new Talrotro.OfficeTools.Controls.SectionPanel();
             this._currencyComboEditor = new System.Windows.Forms.ComboBox();
             this._securityFilterAndSortOptionsPanel = new Talrotro.OfficeTools.Controls.SectionPanel();
             this._securityFilterLbl = new System.Windows.Forms.Label();
@@ -49,26 +49,26 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             this._numOfContractsRadioBtn = new System.Windows.Forms.RadioButton();
             this._displayByPanel = new System.Windows.Forms.Panel();
             this._displayBySecurityRadioBtn = new System.Windows.Forms.RadioButton();
-            this._displayByTraderRadiobBtn = new System.Windows.Forms.RadioButton();
+            this._displayByTraderRadioBtn = new System.Windows.Forms.RadioButton();
             this._secondRiskCheckbox = new System.Windows.Forms.CheckBox();
             this._displayPositionInThousandsCheckBox = new System.Windows.Forms.CheckBox();
             this._showPositionByLbl = new System.Windows.Forms.Label();
-            this.CurncyUGB.SuspendLayout();
+            this._currencyPanel.SuspendLayout();
             this._securityFilterAndSortOptionsPanel.SuspendLayout();
             this._displayOptionsSelectionPanel.SuspendLayout();
             this._showPositionByPanel.SuspendLayout();
             this._displayByPanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // CurncyUGB
+            // _currencyPanel
             // 
-            this.CurncyUGB.Controls.Add(this._currencyComboEditor);
-            this.CurncyUGB.Location = new System.Drawing.Point(6, 286);
-            this.CurncyUGB.Name = "CurncyUGB";
-            this.CurncyUGB.Section = "Currency";
-            this.CurncyUGB.Size = new System.Drawing.Size(658, 72);
-            this.CurncyUGB.TabIndex = 2;
-            this.CurncyUGB.Text = "Currency";
+            this._currencyPanel.Controls.Add(this._currencyComboEditor);
+            this._currencyPanel.Location = new System.Drawing.Point(6, 286);
+            this._currencyPanel.Name = "_currencyPanel";
+            this._currencyPanel.Section = "Currency";
+            this._currencyPanel.Size = new System.Drawing.Size(658, 72);
+            this._currencyPanel.TabIndex = 2;
+            this._currencyPanel.Text = "Currency";
             // 
             // _currencyComboEditor
             // 
@@ -214,7 +214,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             // _displayByPanel
             // 
             this._displayByPanel.Controls.Add(this._displayBySecurityRadioBtn);
-            this._displayByPanel.Controls.Add(this._displayByTraderRadiobBtn);
+            this._displayByPanel.Controls.Add(this._displayByTraderRadioBtn);
             this._displayByPanel.Location = new System.Drawing.Point(137, 121);
             this._displayByPanel.Name = "_displayByPanel";
             this._displayByPanel.Size = new System.Drawing.Size(200, 28);
@@ -233,16 +233,16 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             this._displayBySecurityRadioBtn.UseVisualStyleBackColor = true;
             this._displayBySecurityRadioBtn.CheckedChanged += new System.EventHandler(this._displayBySecurityRadioBtn_CheckedChanged);
             // 
-            // _displayByTraderRadiobBtn
+            // _displayByTraderRadioBtn
             // 
-            this._displayByTraderRadiobBtn.AutoSize = true;
-            this._displayByTraderRadiobBtn.Location = new System.Drawing.Point(76, 3);
-            this._displayByTraderRadiobBtn.Name = "_displayByTraderRadiobBtn";
-            this._displayByTraderRadiobBtn.Size = new System.Drawing.Size(56, 17);
-            this._displayByTraderRadiobBtn.TabIndex = 2;
-            this._displayByTraderRadiobBtn.Text = "T&rader";
-            this._displayByTraderRadiobBtn.UseVisualStyleBackColor = true;
-            this._displayByTraderRadiobBtn.CheckedChanged += new System.EventHandler(this._displayByTraderRadiobBtn_CheckedChanged);
+            this._displayByTraderRadioBtn.AutoSize = true;
+            this._displayByTraderRadioBtn.Location = new System.Drawing.Point(76, 3);
+            this._displayByTraderRadioBtn.Name = "_displayByTraderRadioBtn";
+            this._displayByTraderRadioBtn.Size = new System.Drawing.Size(56, 17);
+            this._displayByTraderRadioBtn.TabIndex = 2;
+            this._displayByTraderRadioBtn.Text = "T&rader";
+            this._displayByTraderRadioBtn.UseVisualStyleBackColor = true;
+            this._displayByTraderRadioBtn.CheckedChanged += new System.EventHandler(this._displayByTraderRadioBtn_CheckedChanged);
             // 
             // _secondRiskCheckbox
             // 
@@ -279,12 +279,12 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.CurncyUGB);
+            this.Controls.Add(this._currencyPanel);
             this.Controls.Add(this._securityFilterAndSortOptionsPanel);
             this.Controls.Add(this._displayOptionsSelectionPanel);
             this.Name = "DisplayOptions";
             this.Size = new System.Drawing.Size(672, 432);
-            this.CurncyUGB.ResumeLayout(false);
+            this._currencyPanel.ResumeLayout(false);
             this._securityFilterAndSortOptionsPanel.ResumeLayout(false);
             this._securityFilterAndSortOptionsPanel.PerformLayout();
             this._displayOptionsSelectionPanel.ResumeLayout(false);

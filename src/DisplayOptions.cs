@@ -234,7 +234,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         private void HideDisplayResultsByControls()
         {
             _displayResultsByLbl.Hide();
-            _displayByTraderRadiobBtn.Hide();
+            _displayByTraderRadioBtn.Hide();
             _displayBySecurityRadioBtn.Hide();
             _displayByPanel.Hide();
         }
@@ -302,9 +302,9 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             }
         }
 
-        private void _displayByTraderRadiobBtn_CheckedChanged(object sender, EventArgs e)
+        private void _displayByTraderRadioBtn_CheckedChanged(object sender, EventArgs e)
         {
-            if (_displayByTraderRadiobBtn.Checked)
+            if (_displayByTraderRadioBtn.Checked)
             {
                 _model.DisplayResultsBy = RequestType.TRADER;
             }
@@ -332,14 +332,14 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 
         private void _secFilterComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var selectedIndex = (string)_secFilterComboBox.SelectedItem;
+            var selectedItem = (string)_secFilterComboBox.SelectedItem;
 
             // The constructor sets SelectedIndex before SetModel has run, which raises this event
             // while _model is still null; this guard stops that first call from failing.
-            if (_model == null || selectedIndex == null)
+            if (_model == null || selectedItem == null)
                 return;
 
-            switch (selectedIndex)
+            switch (selectedItem)
             {
                 //All, Position, Market, MTD_COMBINED, MTD_INDIVIDUAL, YTD_COMBINED, YTD_INDIVIDUAL
                 case "All":
@@ -371,12 +371,12 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 
         private void _secNameComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            var selectedIndex = (string) _secNameComboBox.SelectedItem;
+            var selectedItem = (string) _secNameComboBox.SelectedItem;
 
-            if (_model == null || selectedIndex == null)
+            if (_model == null || selectedItem == null)
                 return;
 
-            switch (selectedIndex)
+            switch (selectedItem)
             {
                 case "Short/Ticker Coupon":
                     _model.SecurityNameFormatValue = SecurityNameFormat.SHORT_NAME;

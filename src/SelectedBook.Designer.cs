@@ -29,7 +29,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         private void InitializeComponent()
         {
             this._selectedBookLbl = new System.Windows.Forms.Label();
-            this._selectedBooklbl1 = new System.Windows.Forms.Label();
+            this._selectedBookNameLbl = new System.Windows.Forms.Label();
             this.SuspendLayout();
             // 
             // _selectedBookLbl
@@ -41,19 +41,19 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             this._selectedBookLbl.TabIndex = 3;
             this._selectedBookLbl.Text = "Selected entity:";
             // 
-            // _selectedBooklbl1
+            // _selectedBookNameLbl
             // 
-            this._selectedBooklbl1.Location = new System.Drawing.Point(0, 18);
-            this._selectedBooklbl1.Name = "_selectedBooklbl1";
-            this._selectedBooklbl1.Size = new System.Drawing.Size(270, 20);
-            this._selectedBooklbl1.TabIndex = 4;
-            this._selectedBooklbl1.Text = "<Select Entity>";
+            this._selectedBookNameLbl.Location = new System.Drawing.Point(0, 18);
+            this._selectedBookNameLbl.Name = "_selectedBookNameLbl";
+            this._selectedBookNameLbl.Size = new System.Drawing.Size(270, 20);
+            this._selectedBookNameLbl.TabIndex = 4;
+            this._selectedBookNameLbl.Text = "<Select Entity>";
             // 
             // SelectedBook
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this._selectedBooklbl1);
+            this.Controls.Add(this._selectedBookNameLbl);
             this.Controls.Add(this._selectedBookLbl);
             this.Name = "SelectedBook";
             this.Size = new System.Drawing.Size(278, 73);
@@ -64,6 +64,6 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 
         #endregion
         private System.Windows.Forms.Label _selectedBookLbl;
-        private System.Windows.Forms.Label _selectedBooklbl1;
+        private System.Windows.Forms.Label _selectedBookNameLbl;
     }
 }

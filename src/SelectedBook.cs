@@ -10,15 +10,15 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         {
             InitializeComponent();
         }
-        public void ReplaceSelectedBookLabel(string selectedBooks)
+        public void ReplaceSelectedBookLabel(string selectedBook)
         {
-            _selectedBooklbl1.Text = selectedBooks;
+            _selectedBookNameLbl.Text = selectedBook;
         }
         public void ClearSelectedBookLabel()
         {
             // Clears to empty text rather than restoring the designer's "<Select Entity>"
             // placeholder.
-            _selectedBooklbl1.Text = "";
+            _selectedBookNameLbl.Text = "";
         }
     }
 }

@@ -70,8 +70,8 @@ namespace TSAPIWizard.Tests
                 wizard.ChooseEntityType("<Select Entity Type>");
                 wizard.ChooseEntityType("Department");
                 Assert.Equal(new[] { "HC_FIXED_INCOME" }, wizard.Controller.BookPickerModel.Books.Books);
-                Assert.True(wizard.Find<System.Windows.Forms.Label>("_selectedBooklbl1").Visible);
-                Assert.Equal("HC_FIXED_INCOME", wizard.Text("_selectedBooklbl1"));
+                Assert.True(wizard.Find<System.Windows.Forms.Label>("_selectedBookNameLbl").Visible);
+                Assert.Equal("HC_FIXED_INCOME", wizard.Text("_selectedBookNameLbl"));
                 Assert.False(wizard.Find<System.Windows.Forms.ListView>("_selectedBooksView").Visible);
             }
         }
