@@ -65,11 +65,10 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             // sheet prefix.
             var keyValueBuilder = new KeyValueBuilderExcel("{0}={1}", "&",
                 (string s, out ExcelAddress address) => TryParseExcelAddress(topLeftAddress, s, out address));
-            String valueSecFmt = "";
             // The option arguments are built once and shared by every book's formula. Each pair is
             // its own quoted literal, and the string ends on an open literal that
             // GetCurrencyAbbreviation closes, either alone or after adding a Crncy pair.
-            valueSecFmt = "\"SecFmt=" + GetSecNameAbbreviation(_displayOptionsModel.SecurityNameFormatValue.ToString()) + "\""
+            String reportOptions = "\"SecFmt=" + GetSecNameAbbreviation(_displayOptionsModel.SecurityNameFormatValue.ToString()) + "\""
                 + ",\"SecFltr=" + GetSecFilterAbbreviation(_displayOptionsModel.SecurityFilterValue.ToString()) + "\""
                 + ",\"ResBy=" + GetViewResultByAbbreviation(_displayOptionsModel.DisplayResultsBy.ToString()) + "\""
                 + ",\"PosBy=" + GetCashNumberContractAbbreviation(_displayOptionsModel.ShowPositionBy.ToString()) + "\""
@@ -109,10 +108,10 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                     }
                 }
                 var firm = "\"" + _selectedFirm + "\"";
-                var booklist = "\"" + _selectedBooksList.Books[indexBook] + "\"";
+                var book = "\"" + _selectedBooksList.Books[indexBook] + "\"";
                 var typeOfBook = "\"" + _selectedBookType + "\"";
                 var fieldNamesFormatted = "\"" + fieldNames + "\"";
-                values2D[0, 0] = "=BTSM(" + firm + "," + booklist + "," + typeOfBook + "," + fieldNamesFormatted + "," + valueSecFmt + ")";
+                values2D[0, 0] = "=BTSM(" + firm + "," + book + "," + typeOfBook + "," + fieldNamesFormatted + "," + reportOptions + ")";
                 //Write the formula in the cell.
                 IReportData reportDataAdaptor = new ReportDataAdaptor(values2D);
                 var reportData = new List<IReportData> { reportDataAdaptor };
@@ -137,8 +136,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                 ? "\",\"Crncy=" + _displayOptionsModel.Currency.IsoCode + "\"" : "\"";
         }
         private bool startNewSheet() {
-            bool startNew = _layoutOptionsModel.UseNewWorksheet;
-            return startNew;
+            return _layoutOptionsModel.UseNewWorksheet;
         }
         /// <summary>
         /// This and the mappers below take the option's ToString() text. An option value has a name
