@@ -95,7 +95,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
             //we need the ACTUAL origin address, but we don't know it yet, so just assume GetParameter(0) is it for now
             var originAddress = GetParameter(0);
 
-            var parameter6 = GetParameter(6); // URL Path
+            var urlPath = GetParameter(6);
 
             var rehydrated = false;
 
@@ -250,9 +250,8 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                 original.SetNewMode(application, XlCalculation.xlCalculationManual);
 
                 //region extractor
-                string rehydrationRegion = null;
                 ExcelRegionExtractor excelRegionExtractor;
-                rehydrationRegion = new ExcelRehydrationRegion(application).GetRehydrationRegion(currentCell, BTSM_FORMULA);
+                string rehydrationRegion = new ExcelRehydrationRegion(application).GetRehydrationRegion(currentCell, BTSM_FORMULA);
                 
                 // A null or empty region means no BTSM formula was found, so the wizard opens
                 // without prefill.
