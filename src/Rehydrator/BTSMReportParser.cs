@@ -73,7 +73,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard.Rehydrator
             // A row with no leading parsable formula means no report could be found at the anchor.
             if (numCols == 0)
             {
-                throw new RehydrationException("Can't rehydrate", null);
+                throw new RehydrationException(RehydrationException.DEFAULT_MESSAGE, null);
             }
 
             // Every row of the first column counts, down to the region's bottom edge.
@@ -84,7 +84,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard.Rehydrator
 
             if (numRows == 0)
             {
-                throw new RehydrationException("Can't rehydrate", null);
+                throw new RehydrationException(RehydrationException.DEFAULT_MESSAGE, null);
             }
         }
 

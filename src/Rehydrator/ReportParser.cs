@@ -391,7 +391,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard.Rehydrator
         {
             if (this._formula.Length < idx + 1)
             {
-                throw new RehydrationException("Can't rehydrate");
+                throw new RehydrationException(RehydrationException.DEFAULT_MESSAGE);
             }
 
             //Ignore blank entries which are caused by the formula being split
@@ -401,7 +401,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard.Rehydrator
                 idx++;
                 if (this._formula.Length < idx + 1)
                 {
-                    throw new RehydrationException("Can't rehydrate");
+                    throw new RehydrationException(RehydrationException.DEFAULT_MESSAGE);
                 }
             }
         }

@@ -51,7 +51,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard.Rehydrator
             // rehydrated.
             if (!range.Intersects(new ExcelAddress(currentCell, false)))
             {
-                throw new RehydrationException("Can't rehydrate");
+                throw new RehydrationException(RehydrationException.DEFAULT_MESSAGE);
             }
 
             collector.SetNavigationNext("next");
