@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 using Talrotro.Util;
@@ -13,10 +14,6 @@ namespace Talrotro.OfficeTools.TSAPIWizard.Rehydrator
     /// </summary>
     public class TableInfoCollectorDelayed : ITableInfoCollector
     {
-        /// <summary>
-        /// A local parameterless delegate type; it hides System.Action inside this class.
-        /// </summary>
-        private delegate void Action();
         private readonly ITableInfoCollector underlying;
 
         private readonly List<Action> delayedActions = new List<Action>();
