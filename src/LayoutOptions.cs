@@ -125,7 +125,7 @@ namespace Talrotro.OfficeTools.TSAPIWizard
                 // cell, and the offset is measured between A1 and that cell.
                 if (_model.UseNewWorksheet)
                 {
-                    _dataGridView.Origin = origin; ;
+                    _dataGridView.Origin = origin;
                     offset = new Offset(0, 0);
                 }
                 else
