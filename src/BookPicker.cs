@@ -148,7 +148,8 @@ namespace Talrotro.OfficeTools.TSAPIWizard
 
         /// <summary>
         /// Switching to a different entity type always clears the chosen books, because books of
-        /// one type do not apply to another. Choosing the same type again keeps the books.
+        /// one type do not apply to another. Choosing the same single-book type again keeps its book;
+        /// choosing Trader/Account or Trader again empties the chosen books.
         /// </summary>
         void AddSelectedBookTypeFromBookSelector(String selectedBookType)
         {
@@ -305,16 +306,16 @@ namespace Talrotro.OfficeTools.TSAPIWizard
         }
 
         /// <summary>
-        /// Shows the multi-book list; the list and the model's books are emptied only when
-        /// clearModel is true, so the chosen books stay in view otherwise.
+        /// Shows the multi-book list and empties it each time; emptying the list removes each of
+        /// its books from the model too, so the list view and the model stay in step.
         /// </summary>
         void ResetSelectedBooks(bool clearModel)
         {
             _selectedBooks.Show();
             _selectedBook.Hide();
+            _selectedBooks.ClearSelectedBooksListView(true);
             if (clearModel)
             {
-                _selectedBooks.ClearSelectedBooksListView(true);
                 _model.Books.Clear();
             }
         }

@@ -22,12 +22,12 @@ namespace TSAPIWizard.Tests
                 Assert.Equal("Trader", wizard.Controller.SelectedBookType);
                 Assert.True(wizard.Enabled("_nextButton"));
 
-                // The same type chosen again keeps the chosen entities, in view and in the model.
+                // Trader/Account chosen again empties the chosen entities, in view and in the model.
                 wizard.ChooseEntityType("<Select Entity Type>");
                 wizard.ChooseEntityType("Trader/Account");
-                Assert.Equal(new[] { "HC_FX", "HC_RATES" }, wizard.Controller.BookPickerModel.Books.Books);
-                Assert.Equal(new[] { "HC_FX", "HC_RATES" }, wizard.Items("_selectedBooksView"));
-                Assert.True(wizard.Enabled("_nextButton"));
+                Assert.Empty(wizard.Controller.BookPickerModel.Books.Books);
+                Assert.Empty(wizard.Items("_selectedBooksView"));
+                Assert.False(wizard.Enabled("_nextButton"));
             }
         }
     
